@@ -1,0 +1,12 @@
+namespace FieldCommon
+{
+    public enum FieldMapType
+    {
+        StringField,
+        DoubleField,
+        IntegerField,
+        DateTimeField,
+        BoolField
+        
+    }
+}

@@ -1,0 +1,10 @@
+namespace SAL
+{
+    public enum AccrueAt
+    {
+        Unknown,
+        Start,
+        Prorated,
+        End
+    }
+}

@@ -1,0 +1,15 @@
+namespace SAL
+{
+    public enum ConstraintType
+    {
+        Unknown,
+        ALAP,
+        ASAP,
+        FNET,
+        FNLT,
+        MFO,
+        MSO,
+        SNET,
+        SNLT
+    }
+}

@@ -1,0 +1,34 @@
+namespace sal
+{
+    public class CostReportDocument
+    {
+        private CreationDateTime _CreationDateTime;
+        private Description _Description;
+        private EffectiveBasePeriod _EffectiveBasePeriod;
+        private SubmissionDateTime _SubmissionDateTime;
+
+        public CreationDateTime CreationDateTime
+        {
+            get { return _CreationDateTime; }
+            set { _CreationDateTime = value; }
+        }
+
+        public Description Description
+        {
+            get { return _Description; }
+            set { _Description = value; }
+        }
+
+        public EffectiveBasePeriod EffectiveBasePeriod
+        {
+            get { return _EffectiveBasePeriod; }
+            set { _EffectiveBasePeriod = value; }
+        }
+
+        public SubmissionDateTime SubmissionDateTime
+        {
+            get { return _SubmissionDateTime; }
+            set { _SubmissionDateTime = value; }
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace sal {
+    public class FreeFloatDurationMeasure {
+        private DurationMeasure _DurationMeasure;
+
+        public DurationMeasure DurationMeasure {
+            get { return _DurationMeasure; }
+            set { _DurationMeasure = value; }
+        }
+    }
+}
