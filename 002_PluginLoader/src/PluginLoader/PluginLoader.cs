@@ -21,11 +21,8 @@ namespace PluginManager
         
         private string GetPluginLocation()
         {
-            string location = Assembly.GetExecutingAssembly().CodeBase;
-            location = location.Substring(8);
-            location = location.Substring(0, location.LastIndexOf('/'));            
-            location = location.Replace('/', '\\');
-            return location + '\\' + "Plugins";
+            string location = Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().CodeBase).LocalPath);
+            return Path.Combine(location, "Plugins");
         }
 
         public List<T> GetPluginList<T>(Type Interface)
