@@ -6,6 +6,7 @@ namespace SPA.Tools.dcma
     using SPAInternal;
     using SPAInternal.Objects;
     using SPACommon;
+    using SPACommon.Extensions;
     using SPACommon.Objects;
     using System;
     using System.Collections.Generic;

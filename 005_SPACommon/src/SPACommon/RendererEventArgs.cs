@@ -1,0 +1,11 @@
+using System;
+
+namespace SPACommon.Objects
+{
+    /// <summary>
+    /// Arguments of an output request, as named by OutputRequestDelegate
+    /// </summary>
+    public class RendererEventArgs : EventArgs
+    {
+    }
+}
