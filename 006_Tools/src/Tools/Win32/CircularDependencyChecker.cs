@@ -59,7 +59,7 @@ namespace SPA.Tools
             buttonPrint.IsEnabled = false;
             buttonCopyToClipboard.IsEnabled = false;
 
-            log = new SPLog(appDataFolder, "dc.log", LogType.VERBOSE);
+            log = new SPLog(appDataFolder, "dc.log", LogType.Verbose);
 
             if (Settings.Default.CircularHistory == null)
             {
@@ -75,7 +75,7 @@ namespace SPA.Tools
             if (backgroundWorker.IsBusy && backgroundWorker.CancellationPending == false && cancelling == false)
             {
                 cancelling = true;
-                Globals.Log.WriteLogLine(LogType.VERBOSE, "Cancel clicked during Circular Dependency calculation");
+                Globals.Log.WriteLogLine(LogType.Verbose, "Cancel clicked during Circular Dependency calculation");
                 backgroundWorker.StopImmediately();
             }
         }
@@ -651,9 +651,9 @@ namespace SPA.Tools
             }
             catch (Exception ex)
             {
-                log.WriteLogLine(LogType.ERROR, "Exception in ButtonHelp_Click");
-                log.WriteLogLine(LogType.ERROR, ex.Message);
-                log.WriteLogLine(LogType.ERROR, ex.StackTrace);
+                log.WriteLogLine(LogType.Error, "Exception in ButtonHelp_Click");
+                log.WriteLogLine(LogType.Error, ex.Message);
+                log.WriteLogLine(LogType.Error, ex.StackTrace);
             }
         }
 
