@@ -406,7 +406,7 @@ namespace SPA.Tools.dcma
                 return false;
             }
 
-            if (this.settings.LOEMappingRelationship == SPAInternal.MappingRelationship.LoeFilterField)
+            if (this.settings.LOEMappingRelationship == SPAInternal.MappingRelationship.Filter)
             {
                 this.BuildFilteredLOETaskList();
             }
@@ -923,18 +923,18 @@ namespace SPA.Tools.dcma
         /// </returns>
         private bool IsLOETask(IBelrovelTask task)
         {
-            if (this.settings.LOEMappingRelationship == SPAInternal.MappingRelationship.NoLOEMapping)
+            if (this.settings.LOEMappingRelationship == SPAInternal.MappingRelationship.None)
             {
                 return false;
             }
 
             bool funcResult = false;
-            if (this.settings.LOEMappingRelationship != SPAInternal.MappingRelationship.LoeFilterField)
+            if (this.settings.LOEMappingRelationship != SPAInternal.MappingRelationship.Filter)
             {
                 var b = this.ValueMatches(
                     task,
                     this.settings.LOEFieldName,
-                    this.settings.LOEMappingRelationship == SPAInternal.MappingRelationship.LogicalFlag,
+                    this.settings.LOEMappingRelationship == SPAInternal.MappingRelationship.CustomBoolField,
                     this.settings.LOEFieldValue);
                 if (b)
                 {
