@@ -666,10 +666,10 @@ namespace SPA.Tools
                     sb.AppendLine("Hard Constraints: 0 Tasks");
                 }
 
-                sb.AppendLine(@"<p>Must Start On: " + dcmaTool.getCountByConstraint(ConstraintType.MustStartOn) + " task(s).<br />");
-                sb.AppendLine(@"Must Finish On: " + dcmaTool.getCountByConstraint(ConstraintType.MustFinishOn) + " task(s).<br />");
-                sb.AppendLine(@"Start No Later Than: " + dcmaTool.getCountByConstraint(ConstraintType.StartNoLaterThan) + " task(s).<br />");
-                sb.AppendLine(@"Finish No Later Than: " + dcmaTool.getCountByConstraint(ConstraintType.FinishNoLaterThan) + " task(s).<br />");
+                sb.AppendLine(@"<p>Must Start On: " + dcmaTool.getCountByConstraint(ConstraintType.MSO) + " task(s).<br />");
+                sb.AppendLine(@"Must Finish On: " + dcmaTool.getCountByConstraint(ConstraintType.MFO) + " task(s).<br />");
+                sb.AppendLine(@"Start No Later Than: " + dcmaTool.getCountByConstraint(ConstraintType.SNLT) + " task(s).<br />");
+                sb.AppendLine(@"Finish No Later Than: " + dcmaTool.getCountByConstraint(ConstraintType.FNLT) + " task(s).<br />");
 
                 sb.AppendLine(@"<a name=""hf"" />");
                 sb.AppendLine(@"<h2>6. High Float</h2>");

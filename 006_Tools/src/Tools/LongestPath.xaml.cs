@@ -11,6 +11,7 @@ using SPAInternal;
 using SPAInternal.Controls;
 using SPAInternal.Objects;
 using System.Linq;
+using Renderers;
 
 namespace SPA.Tools
 {

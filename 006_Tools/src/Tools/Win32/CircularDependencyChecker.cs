@@ -15,6 +15,7 @@ using SPAInternal;
 using SPAInternal.Objects;
 using SPAInternal.Controls;
 using SPACommon.Objects;
+using Renderers;
 
 namespace SPA.Tools
 {

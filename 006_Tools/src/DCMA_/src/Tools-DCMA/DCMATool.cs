@@ -1036,10 +1036,10 @@ namespace SPA.Tools.dcma
         {
             switch (task.ConstraintType)
             {
-                case ConstraintType.MustFinishOn: mfotasks++; return true;
-                case ConstraintType.MustStartOn: msotasks++; return true;
-                case ConstraintType.StartNoLaterThan: snlttasks++; return true;
-                case ConstraintType.FinishNoLaterThan: fnlttasks++; return true;
+                case ConstraintType.MFO: mfotasks++; return true;
+                case ConstraintType.MSO: msotasks++; return true;
+                case ConstraintType.SNLT: snlttasks++; return true;
+                case ConstraintType.FNLT: fnlttasks++; return true;
             }
 
             return false;
@@ -1272,16 +1272,16 @@ namespace SPA.Tools.dcma
         {
             switch (type)
             {
-                case ConstraintType.MustFinishOn:
+                case ConstraintType.MFO:
                     return this.mfotasks;
 
-                case ConstraintType.MustStartOn:
+                case ConstraintType.MSO:
                     return this.msotasks;
 
-                case ConstraintType.StartNoLaterThan:
+                case ConstraintType.SNLT:
                     return this.snlttasks;
 
-                case ConstraintType.FinishNoLaterThan:
+                case ConstraintType.FNLT:
                     return this.fnlttasks;
             }
 
