@@ -30,13 +30,14 @@ namespace Tests
         }
 
         /// <summary>
-        /// A history item for a fresh copy of a schedule, which Project has not opened yet.
+        /// A history item for a fresh copy of a schedule, which Project has not opened yet; oldText, when given,
+        /// is replaced by newText in the copy.
         /// </summary>
-        public static ProjectHistoryItem Copy(string name)
+        public static ProjectHistoryItem Copy(string name, string oldText = null, string newText = null)
         {
-            string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
-            string file = Path.Combine(folder, name);
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", name), file);
+            string text = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", name));
+            string file = Path.Combine(DataFolder(), name);
+            File.WriteAllText(file, oldText == null ? text : text.Replace(oldText, newText));
             return new ProjectHistoryItem { FriendlyName = name, TaskProviderId = ProviderId, FileName = file };
         }
 

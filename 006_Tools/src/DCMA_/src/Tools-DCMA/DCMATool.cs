@@ -909,7 +909,7 @@ namespace SPA.Tools.dcma
         private void BuildFilteredLOETaskList()
         {
             ITaskProvider provider = TaskProviderPluginManager.Instance.GetTaskProviderById(this.projectInformation.TaskProvider.Id);
-            provider.RunFilter(this.settings.ProjectItem.ProjectFiles.FirstOrDefault().CreateProjectItemData(), this.settings.LOEFilterName);
+            this.filteredLOETasks = provider.RunFilter(this.settings.ProjectItem.ProjectFiles.FirstOrDefault().CreateProjectItemData(), this.settings.LOEFilterName).Select(p => p.UniqueID).ToList();
         }
 
         /// <summary>
