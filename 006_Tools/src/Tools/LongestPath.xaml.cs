@@ -355,6 +355,7 @@ namespace SPA.Tools
                 endDate = DateTime.MaxValue;
 
             cp.ShowOnePath = settings.LongestPathShowOnePath;
+            cp.UseBaseline = settings.LongestPathUseBaseline;
 
             if (settings.LongestPathUseSelectedTask)
                 e.Result = cp.calculatePath(startDate, activeTask);
