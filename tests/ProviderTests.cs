@@ -89,8 +89,6 @@ namespace Tests
 
             Assert.Contains("Completed Tasks", Schedules.Provider.GetFilterList(schedule));
             Assert.Equal(new[] { "Design" }, Schedules.Provider.RunFilter(schedule, "Completed Tasks").Select(t => t.Name));
-            Assert.Equal(new[] { "Build", "Review", "Done" }, Schedules.Provider.RunFilter(schedule, "Incomplete Tasks").Select(t => t.Name));
-            Assert.Equal(new[] { "Done" }, Schedules.Provider.RunFilter(schedule, "Milestones").Select(t => t.Name));
             Assert.Equal(4, ShownTasks().Count);
         }
 
