@@ -36,8 +36,7 @@ namespace Microsoft.Office.Interop.MSProject
         /// </summary>
         public Task Add(object Name, object Before)
         {
-            List<Task> all = project.tasks.Where(t => t != null).ToList();
-            var task = new Task(project, (string)Name, all.Max(t => t.UniqueID) + 1, project.tasks.Count + 1);
+            var task = new Task(project, (string)Name, project.tasks.Where(t => t != null).Max(t => t.UniqueID) + 1, project.tasks.Count + 1);
             project.tasks.Add(task);
             return task;
         }
