@@ -594,7 +594,7 @@ namespace SPA.Tools.criticalpath
 				sbPathDebug.AppendLine(uid + "\t" + getDuration(uid) + "\t" + cplen[uid]);
 			}
 
-			System.IO.File.WriteAllText(@"C:\path.txt", sbPathDebug.ToString());
+			System.IO.File.WriteAllText(Path.Combine(appDataFolder, "path.txt"), sbPathDebug.ToString());
 
 			return l;
 		}
