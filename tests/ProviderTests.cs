@@ -93,6 +93,16 @@ namespace Tests
         }
 
         [Fact]
+        public void FilterListOfAFileProjectCannotOpenIsEmptyWithTheError()
+        {
+            string file = Path.Combine(Schedules.DataFolder(), "notes.mpp");
+            File.WriteAllText(file, "not a schedule");
+
+            Assert.Empty(Schedules.Provider.GetFilterList(new ProjectItemData { FileName = file }));
+            Assert.Contains("notes.mpp", Schedules.Provider.LastError);
+        }
+
+        [Fact]
         public void PerformFilterOnTasksLeavesProjectShowingJustThoseTasks()
         {
             ProjectItemData schedule = Schedules.Copy("provider.xml").ToProjectSetItem().ProjectFiles[0].CreateProjectItemData();

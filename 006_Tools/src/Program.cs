@@ -2,6 +2,7 @@ namespace SPA.Tools
 {
     using System;
     using System.Windows;
+    using System.Windows.Interop;
     using Renderers;
     using SPA.Tools.criticalpath;
     using SPAInternal;
@@ -12,7 +13,7 @@ namespace SPA.Tools
     public static class Program
     {
         /// <summary>
-        /// Creates the program's data folder and opens the tool.
+        /// Creates the program's data folder and opens the tool over a hidden main window; the program ends when the tool closes.
         /// </summary>
         /// <param name="args">The tool's name</param>
         [STAThread]
@@ -21,6 +22,8 @@ namespace SPA.Tools
             Globals.Log.WriteLogLine(LogType.Debug, "Starting " + string.Join(" ", args));
             string dataFolder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\" + Globals.Organization + "\\" + Globals.ApplicationTitle;
             var app = new Application();
+            // the main window the tool opens over (its Owner): never shown, but with the handle an owner needs
+            new WindowInteropHelper(new Window()).EnsureHandle();
             Window tool;
             switch (args.Length > 0 ? args[0] : "14pt")
             {
@@ -35,6 +38,7 @@ namespace SPA.Tools
                     break;
             }
 
+            tool.Closed += (sender, e) => app.Shutdown();
             app.Run(tool);
         }
     }

@@ -155,7 +155,7 @@ namespace MSProjectProvider
 
         public List<string> GetFilterList(ProjectItemData projectItem)
         {
-            return Open(new PCUtil().LaunchProject(), projectItem).TaskFilterList.Cast<string>().ToList();
+            return Open(new PCUtil().LaunchProject(), projectItem)?.TaskFilterList.Cast<string>().ToList() ?? new List<string>();
         }
 
         public int CountByFilter(string filterName, List<string> filteredIds)
