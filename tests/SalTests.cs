@@ -14,7 +14,29 @@ namespace Tests
             Assert.Equal("MSON", code.Value);
             Assert.Equal("Must start on given date", code.Description);
             Assert.Equal("Labor", new CostCategoryCode("LAB").Description);
-            Assert.Null(CostCategoryCodeModel.Model.Validate("MSON"));
+            Assert.Throws<Exception>(() => CostCategoryCodeModel.Model.Validate("MSON"));
+        }
+
+        [Fact]
+        public void EveryCodeListRefusesACodeItDoesNotHold()
+        {
+            Assert.Throws<Exception>(() => new CostCategoryCode("XX"));
+            Assert.Throws<Exception>(() => new CostManagementTypeCode("XX"));
+            Assert.Throws<Exception>(() => new CostReportingTypeCode("XX"));
+            Assert.Throws<Exception>(() => new DurationMeasureCode("XX"));
+            Assert.Throws<Exception>(() => new EarnedValueMethodCode("XX"));
+            Assert.Throws<Exception>(() => new LimitedScheduleTaskTimingConstraintTypeCode("XX"));
+            Assert.Throws<Exception>(() => new PlanMeasureTypeCode("XX"));
+            Assert.Throws<Exception>(() => new ProjectScheduleTaskRelationshipTypeCode("XX"));
+            Assert.Throws<Exception>(() => new ProjectScheduleTaskTypeCode("XX"));
+            Assert.Throws<Exception>(() => new WorkDayCode("XX"));
+        }
+
+        [Fact]
+        public void EmptyDateIsTheEarliestDate()
+        {
+            Assert.Equal(DateTime.MinValue, Date.Empty.Value);
+            Assert.True(((IComparable)new Date(2024, 2, 1)).CompareTo(Date.Empty) > 0);
         }
 
         [Fact]

@@ -43,7 +43,7 @@ namespace sal
         {
         if (_Empty == null)
         {
-            _Empty = new Date(0, 0, 0);
+            _Empty = new Date(1, 1, 1);
         }
 
         return _Empty;

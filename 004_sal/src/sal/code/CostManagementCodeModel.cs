@@ -33,7 +33,7 @@ namespace sal.code
                 String zClassName = GetType().FullName;
                 String zMethodName = "Validate(aValue)";
                 String zExceptionMessage = String.Format("{0} is not a valid code.", aCode);
-                Exception zException = new Exception(new ExceptionFormat(zClassName, zMethodName, zExceptionMessage).Message);
+                throw new Exception(new ExceptionFormat(zClassName, zMethodName, zExceptionMessage).Message);
             }
 
             _Codes.TryGetValue(aCode, out lCode);

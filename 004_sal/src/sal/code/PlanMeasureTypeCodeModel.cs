@@ -42,7 +42,7 @@ namespace sal.code
                 String typeName = this.GetType().FullName;
                 String methodName = "Validate(aValue)";
                 String message = String.Format("{0} is not a valid code.", aCode);
-                new Exception(new ExceptionFormat(typeName, methodName, message).Message);
+                throw new Exception(new ExceptionFormat(typeName, methodName, message).Message);
             }
 
             _Codes.TryGetValue(aCode, out foundCode);
