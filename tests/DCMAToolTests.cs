@@ -96,6 +96,15 @@ namespace Tests
         }
 
         [Fact]
+        public void TaskWithAnyLinkOtherThanFinishToStartCountsInTheRelationshipTypes()
+        {
+            // Rollout's first predecessor becomes start-to-start; its last stays finish-to-start
+            ProjectHistoryItem schedule = Schedules.Copy("dcma.xml", "<PredecessorUID>6</PredecessorUID><Type>1</Type>", "<PredecessorUID>6</PredecessorUID><Type>3</Type>");
+
+            Assert.Equal(new[] { "4", "5", "7", "8" }, Calculate(schedule, s => { }).RelTypeTasks.Keys);
+        }
+
+        [Fact]
         public void LevelOfEffortTasksAreLeftOut()
         {
             ProjectHistoryItem schedule = Schedules.Copy("dcma.xml");

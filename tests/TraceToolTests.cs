@@ -88,6 +88,22 @@ namespace Tests
         }
 
         [Fact]
+        public void SuccessorInAnotherProjectKeepsItsLinkTypeAndLag()
+        {
+            var tasks = new List<IBelrovelTask>
+            {
+                new MasterTask { UniqueID = "1", ID = 1, Project = "Master", Successors = @"C:\Plans\Other.mpp\5SS+2 days" },
+                new MasterTask { UniqueID = "7", ID = 5, Project = "Other" }
+            };
+            var toolUtils = new ToolUtils(tasks, false, Schedules.DataFolder());
+            toolUtils.buildData();
+
+            Assert.Equal(new[] { "7" }, toolUtils.buildSuccessors()["1"]);
+            Assert.Equal("SS", toolUtils.linkType("1", "7"));
+            Assert.Equal(960, toolUtils.linkLag("1", "7"));
+        }
+
+        [Fact]
         public void CheckerNetworksHoldTheLoopAndItsJobFileGivesBackItsLines()
         {
             string folder = Schedules.DataFolder();
@@ -137,6 +153,40 @@ namespace Tests
             var tasks = new Dictionary<ExtractedTaskInformation, List<IBelrovelTask>>();
             Assert.True(new TaskAbstracter().ExtractTasks(tasks, new Dictionary<string, ProjectInformation>(), new List<ProjectSetItem> { schedule.ToProjectSetItem() }));
             return tasks.Values.Single();
+        }
+
+        /// <summary>
+        /// A task of a master schedule whose successors may lie in its inserted projects, as Project shows them.
+        /// </summary>
+        private class MasterTask : IBelrovelTask
+        {
+            public string UniqueID { get; set; }
+            public int ID { get; set; }
+            public string Name { get; set; }
+            public string Project { get; set; }
+            public string Subproject { get; } = "";
+            public bool Summary { get; }
+            public bool Milestone { get; }
+            public bool ExternalTask { get; }
+            public double Duration { get; }
+            public double TotalSlack { get; }
+            public double BaselineDuration { get; }
+            public double BaselineWork { get; }
+            public double BaselineCost { get; }
+            public double FinishVariance { get; }
+            public System.DateTime Start { get; }
+            public System.DateTime Finish { get; }
+            public System.DateTime EarlyStart { get; }
+            public System.DateTime EarlyFinish { get; }
+            public System.DateTime ActualStart { get; }
+            public System.DateTime ActualFinish { get; }
+            public System.DateTime BaselineStart { get; }
+            public System.DateTime BaselineFinish { get; }
+            public ConstraintType ConstraintType { get; }
+            public string Successors { get; set; } = "";
+            public string UniqueIDPredecessors { get; } = "";
+            public string UniqueIDSuccessors { get; } = "";
+            public Dictionary<string, string> CustomFieldValues { get; } = new Dictionary<string, string>();
         }
     }
 }

@@ -327,7 +327,13 @@ namespace SPA.Tools
             {
                 this.Cursor = Cursors.Wait;
 
-                if (!e.Cancelled)
+                if (e.Error != null)
+                {
+                    this.labelStatusUpdate.Content = "Analysis Failed: " + e.Error.Message;
+                    this.log.WriteLogLine(LogType.Error, e.Error.ToString());
+                    this.WebBrowserResults.Navigate((Uri)null);
+                }
+                else if (!e.Cancelled)
                 {
                     this.labelStatusUpdate.Content = "Analysis Completed.";
                     this.DisplayResults(Convert.ToBoolean(e.Result));

@@ -219,7 +219,7 @@ namespace SPA.Tools
                                     if (dep.Contains("\\"))
                                     {
                                         // elliminate "(basline" from the project name
-                                        key = convertSuccessor(dep);
+                                        key = convertSuccessor(key);
                                     }
                                 }
 

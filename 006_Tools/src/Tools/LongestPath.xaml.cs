@@ -137,6 +137,9 @@ namespace SPA.Tools
 
             try
             {
+                if (radioButtonListStep2.SelectedIndex == 1)
+                    return;     // the end date the user chose stays chosen
+
                 if ((haveActiveTask) && (settings.LongestPathUseSelectedTask))
                     radioButtonListStep2.SelectedIndex = 2;
                 else
@@ -178,6 +181,10 @@ namespace SPA.Tools
 
 
             Globals.Log.WriteLogLine(SPAInternal.LogType.Debug, "Initializing Worker threads");
+            if (fromProjectToolbar)
+                if (haveActiveTask)
+                    radioButtonListStep2.SelectedIndex = 2;
+
             ////////////////////////////////////////////////////////////////////////////////////
             // Create the worker settings and check that all the user input options are 
             // properly recorded
@@ -192,11 +199,6 @@ namespace SPA.Tools
             settings.LongestPathUseProjectStart = radioButtonListStep1.SelectedIndex == 0 ? true : false;
             settings.LongestPathUseProjectEnd = radioButtonListStep2.SelectedIndex == 0 ? true : false;
             settings.LongestPathUseSelectedTask = radioButtonListStep2.SelectedIndex == 2 ? true : false;
-
-            if (fromProjectToolbar)
-                if (haveActiveTask)
-                    radioButtonListStep2.SelectedIndex = 2;
-
 
             animatedProgressBar1.Value = 5;
             textBoxProgress.AppendText(DateTime.Now + "\r\n");
@@ -271,8 +273,9 @@ namespace SPA.Tools
                         if (numPaths < 1000)
                         {
                             paths = cp.CriticalPaths;
-                            Uri u = new Uri(buildReport(settings.LongestPathShowOnePath));
-                            WebBrowserResults.Source = u;
+                            string reportPath = buildReport(settings.LongestPathShowOnePath);
+                            if (reportPath.Length > 0)
+                                WebBrowserResults.Source = new Uri(reportPath);
 
                             buttonPrint.IsEnabled = true;
                             buttonCopyToClipboard.IsEnabled = true;
@@ -316,13 +319,14 @@ namespace SPA.Tools
             }
             catch (Exception ex)
             {
-                textBoxProgress.AppendText("Error encountered\r\n");
+                textBoxProgress.AppendText("Error encountered: " + (e.Error ?? ex).Message + "\r\n");
                 textBoxProgress.ScrollToEnd();
 
                 animatedProgressBar1.Value = 0;
                 WebBrowserResults.Navigate((Uri)null);
 
-                throw ex;
+                log.WriteLogLine(LogType.Error, ex.ToString());
+                ResetCalculateButton();
             }
         }
 

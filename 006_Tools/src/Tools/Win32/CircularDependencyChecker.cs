@@ -145,7 +145,7 @@ namespace SPA.Tools
 
         private void backgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            if (!e.Cancelled)
+            if (e.Error == null && !e.Cancelled)
             {
                 string reportPath = buildReport();
                 if (reportPath.Length > 0)
@@ -162,7 +162,7 @@ namespace SPA.Tools
             {
                 buttonCopyToClipboard.IsEnabled = false;
                 buttonPrint.IsEnabled = false;
-                this.textBoxProgress.AppendText("Cancelled" + Environment.NewLine);
+                this.textBoxProgress.AppendText((e.Error != null ? "Error: " + e.Error.Message : "Cancelled") + Environment.NewLine);
                 WebBrowserResults.Navigate((Uri)null);
             }
 
@@ -199,7 +199,7 @@ namespace SPA.Tools
                     lastError += p + " ";
                 });
 
-                return;
+                throw new Exception(lastError);
             }
 
             UpdateProgress(10, DateTime.Now + Environment.NewLine);

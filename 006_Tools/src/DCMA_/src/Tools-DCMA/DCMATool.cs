@@ -599,6 +599,7 @@ namespace SPA.Tools.dcma
                             {
                                 string pred = task.UniqueIDPredecessors;
                                 string[] preds = pred.Split(',');
+                                bool haveOtherRelType = false;
                                 foreach (string p in preds)
                                 {
                                     bool relFound = false;
@@ -637,11 +638,13 @@ namespace SPA.Tools.dcma
                                             this.sflinks++;
                                             break;
                                     }
+
+                                    haveOtherRelType |= tookItText != "FS";
                                 }
 
                                 if (takeIt)
                                 {
-                                    if (tookIt && tookItText != "FS")
+                                    if (tookIt && haveOtherRelType)
                                     {
                                         this.relTypeTasks.Add(task.UniqueID, task);
                                     }
