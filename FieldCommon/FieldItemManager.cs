@@ -22,9 +22,8 @@ namespace FieldCommon
                 XmlSerializer deserializer = new XmlSerializer(typeof(List<FieldDefinition>));
                 fieldProperties = (List<FieldDefinition>)deserializer.Deserialize(textReader);
             }
-            catch (FileNotFoundException e)
+            catch (FileNotFoundException)
             {
-                string errorMessage = e.Message;
             }
             finally
             {

@@ -24,9 +24,8 @@ namespace FieldCommon
                 XmlSerializer deserializer = new XmlSerializer(typeof(List<FieldMapOld>));
                 fieldMapping = (List<FieldMapOld>)deserializer.Deserialize(textReader);
             }
-            catch (FileNotFoundException e)
+            catch (FileNotFoundException)
             {
-                string errorMessage = e.Message;
             }
             finally
             {
