@@ -65,7 +65,6 @@ namespace PluginManager
                 }
                 catch (BadImageFormatException bex)
                 {
-                    string estr = bex.Message;
                     File.AppendAllText(logPath, bex.StackTrace);
                     File.AppendAllText(logPath, bex.Message);
                 }
