@@ -460,9 +460,9 @@ namespace SPA.Tools.dcma
                 }
 
                 bool takeIt = false;
-                bool tookIt = false;
+                bool isIncomplete = false;
                 bool baselinedAsComplete = false;
-                string tookItText = string.Empty;
+                string linkType = string.Empty;
 
                 // activate and update the progress bar - since we're in "incremental mode", we have to generate percentage ourselves.  try to do this
                 // in a smart way that allows the user to know that we're moving but doesn't generate a lot of update traffic.
@@ -495,7 +495,7 @@ namespace SPA.Tools.dcma
                     DateTime baselineFinishDate = task.BaselineFinish;
 
                     // simple scheduling metrics
-                    double float_ = task.TotalSlack;
+                    double taskFloat = task.TotalSlack;
 
                     bool isLOEWorkPackage = this.IsLOETask(task);
 
@@ -516,18 +516,18 @@ namespace SPA.Tools.dcma
                         if (actualFinishDate != DateTime.MinValue)
                         {
                             this.completeTasks.Add(task.UniqueID, task);
-                            tookIt = false;
+                            isIncomplete = false;
                         }
                         else
                         {
                             this.incompleteTasks.Add(task.UniqueID, task);
-                            tookIt = true;
+                            isIncomplete = true;
                         }
                     }
 
                     // first, look for tasks that don't have the baseline saved - we have to have that.
                     // (these will also be unlucky enough to fail some other tests, potentially).
-                    var missbaselineValue = false;
+                    var hasBaselineFinish = false;
                     if (takeIt)
                     {
                         if (baselineFinishDate == DateTime.MinValue)
@@ -536,10 +536,10 @@ namespace SPA.Tools.dcma
                         }
                         else
                         {
-                            missbaselineValue = true;
+                            hasBaselineFinish = true;
                         }
 
-                        if (missbaselineValue && baselineFinishDate <= this.projectInformation.StatusDate)
+                        if (hasBaselineFinish && baselineFinishDate <= this.projectInformation.StatusDate)
                         {
                             this.baselinedAsCompleteTasks.Add(task.UniqueID, task);
                             baselinedAsComplete = true;
@@ -554,7 +554,7 @@ namespace SPA.Tools.dcma
 
                     if (takeIt)
                     {
-                        if (tookIt)
+                        if (isIncomplete)
                         {
                             if (hasLogic == false)
                             {
@@ -565,7 +565,7 @@ namespace SPA.Tools.dcma
 
                     if (takeIt)
                     {
-                        if (tookIt)
+                        if (isIncomplete)
                         {
                             int count = Regex.Matches(task.UniqueIDPredecessors, "-").Count;
                             bool haveLead = count > 0;
@@ -579,7 +579,7 @@ namespace SPA.Tools.dcma
 
                     if (takeIt)
                     {
-                        if (tookIt)
+                        if (isIncomplete)
                         {
                             int count = Regex.Matches(task.UniqueIDPredecessors, @"\+").Count;
                             bool haveLag = count > 0;
@@ -593,7 +593,7 @@ namespace SPA.Tools.dcma
 
                     if (takeIt)
                     {
-                        if (tookIt)
+                        if (isIncomplete)
                         {
                             if (task.UniqueIDPredecessors.Length > 0)
                             {
@@ -614,13 +614,13 @@ namespace SPA.Tools.dcma
                                         }
                                     }
 
-                                    tookItText = "FS";
+                                    linkType = "FS";
                                     if (relFound)
                                     {
-                                        tookItText = relType[index] + relType[index + 1].ToString();
+                                        linkType = relType[index] + relType[index + 1].ToString();
                                     }
 
-                                    switch (tookItText)
+                                    switch (linkType)
                                     {
                                         case "FS":
                                             this.fslinks++;
@@ -639,12 +639,12 @@ namespace SPA.Tools.dcma
                                             break;
                                     }
 
-                                    haveOtherRelType |= tookItText != "FS";
+                                    haveOtherRelType |= linkType != "FS";
                                 }
 
                                 if (takeIt)
                                 {
-                                    if (tookIt && haveOtherRelType)
+                                    if (isIncomplete && haveOtherRelType)
                                     {
                                         this.relTypeTasks.Add(task.UniqueID, task);
                                     }
@@ -655,19 +655,19 @@ namespace SPA.Tools.dcma
 
                     if (takeIt)
                     {
-                        if (tookIt && this.haveHardConstraint(task))
+                        if (isIncomplete && this.haveHardConstraint(task))
                         {
                             this.hardConstraintTasks.Add(task.UniqueID, task);
                         }
                     }
 
-                    bool isHighFloat = float_ < 0.0;
-                    bool isNegativeFloat = float_ > 44.0 * this.projectInformation.DayDuration * 60;
+                    bool isNegativeFloat = taskFloat < 0.0;
+                    bool isHighFloat = taskFloat > 44.0 * this.projectInformation.DayDuration * 60;
                     if (takeIt)
                     {
-                        if (tookIt)
+                        if (isIncomplete)
                         {
-                            if (isNegativeFloat)
+                            if (isHighFloat)
                             {
                                 this.highFloatTasks.Add(task.UniqueID, task);
                             }
@@ -676,9 +676,9 @@ namespace SPA.Tools.dcma
 
                     if (takeIt)
                     {
-                        if (tookIt)
+                        if (isIncomplete)
                         {
-                            if (isHighFloat)
+                            if (isNegativeFloat)
                             {
                                 this.negativeFloatTasks.Add(task.UniqueID, task);
                             }
@@ -689,7 +689,7 @@ namespace SPA.Tools.dcma
                     bool isTooLong = duration > 44.0 * this.projectInformation.DayDuration * 60;
                     if (takeIt)
                     {
-                        if (tookIt)
+                        if (isIncomplete)
                         {
                             if (isWithinThreshold)
                             {
@@ -705,7 +705,7 @@ namespace SPA.Tools.dcma
                     bool badForecasts = startMissing && earlyStart < this.projectInformation.StatusDate;
                     if (takeIt)
                     {
-                        if (tookIt)
+                        if (isIncomplete)
                         {
                             if (badForecasts)
                             {
@@ -716,7 +716,7 @@ namespace SPA.Tools.dcma
 
                     // invalid actual dates
                     bool badActuals = actualStartDate > this.projectInformation.StatusDate;
-                    if (takeIt && tookIt != false && badActuals != false || takeIt && actualFinishDate > this.projectInformation.StatusDate)
+                    if (takeIt && isIncomplete != false && badActuals != false || takeIt && actualFinishDate > this.projectInformation.StatusDate)
                     {
                         this.invalidActualDatesTasks.Add(task.UniqueID, task);
                     }
@@ -730,7 +730,7 @@ namespace SPA.Tools.dcma
                     bool hasResources = nonMileEnoughTask && (work > 0.0 || cost > 0.0);
                     if (takeIt)
                     {
-                        if (tookIt)
+                        if (isIncomplete)
                         {
                             if (hasResources == false)
                             {
@@ -753,7 +753,7 @@ namespace SPA.Tools.dcma
                     {
                         if (task.UniqueIDPredecessors.Length > 0 || task.UniqueIDSuccessors.Length > 0)
                         {
-                            if (float_ <= 0.0)
+                            if (taskFloat <= 0.0)
                             {
                                 DateTime ef = task.EarlyFinish;
                                 if (ef > latestfinish)
@@ -763,9 +763,9 @@ namespace SPA.Tools.dcma
                                     this.latestFinishTask = task;
                                 }
 
-                                if (float_ < minimumtotalslack)
+                                if (taskFloat < minimumtotalslack)
                                 {
-                                    minimumtotalslack = float_;
+                                    minimumtotalslack = taskFloat;
                                 }
                             }
                         }
@@ -778,7 +778,7 @@ namespace SPA.Tools.dcma
                         this.traditionalBEITasks.Add(task.UniqueID, task);
                     }
 
-                    if ((baselinedAsComplete && !traditionalBEI) || (takeIt && !missbaselineValue))
+                    if ((baselinedAsComplete && !traditionalBEI) || (takeIt && !hasBaselineFinish))
                     {
                         this.revisedBEITasks.Add(task.UniqueID, task);
                     }
