@@ -398,7 +398,7 @@ namespace SPA.Tools.dcma
             var pilist = new List<ProjectSetItem> { this.settings.ProjectItem };
             if (tasker.ExtractTasks(result, projectInformationmap, pilist))
             {
-                this.tasks = result.Values.FirstOrDefault() as List<IBelrovelTask>;
+                this.tasks = result.Values.FirstOrDefault();
             }
             else
             {
@@ -790,7 +790,7 @@ namespace SPA.Tools.dcma
             this.amountCompleted = 80;
             this.UpdateProgress(this.amountCompleted, "Analysis completed, computing results.");
 
-            float percent = (float)badbaselines / (float)this.totalTasks.Count * 100f;
+            float percent = (float)badbaselines / this.totalTasks.Count * 100f;
             if (percent > 0)
             {
                 this.messages.Add(+badbaselines + " tasks (" + percent.ToString("f1") + "% of Total Tasks) were missing a baseline finish value required for correct calculation of some of the metrics.  The Planned dates were used instead. Where baseline values are missing, the results are not valid.<p>Recommendation: Save a baseline and run the tool again.");
@@ -801,24 +801,24 @@ namespace SPA.Tools.dcma
             this.UpdateProgress(this.amountCompleted, "Tallying scores");
 
             this.totalLinks = this.fslinks + this.fflinks + this.sslinks + this.sflinks;
-            this.fsScore = (float)this.fslinks / (float)this.totalLinks * 100f;
-            this.ffssScore = (float)(this.fflinks + this.sslinks) / (float)this.totalLinks * 100f;
-            this.sfScore = (float)this.sflinks / (float)this.totalLinks * 100f;
+            this.fsScore = (float)this.fslinks / this.totalLinks * 100f;
+            this.ffssScore = (float)(this.fflinks + this.sslinks) / this.totalLinks * 100f;
+            this.sfScore = (float)this.sflinks / this.totalLinks * 100f;
 
             // missing logic
-            this.missingLogicScore = (float)this.missingLogicTasks.Count / (float)this.incompleteTasks.Count * 100f;
-            this.haveLagScore = (float)this.totalLags / (float)this.totalLinks * 100f;
-            this.haveLeadScore = (float)this.totalLeads / (float)this.totalLinks * 100f;
-            this.hardConstraintScore = (float)this.hardConstraintTasks.Count / (float)this.incompleteTasks.Count * 100f;
-            this.highFloatScore = (float)this.highFloatTasks.Count / (float)this.incompleteTasks.Count * 100f;
-            this.negativeFloatScore = (float)this.negativeFloatTasks.Count / (float)this.incompleteTasks.Count * 100f;
-            this.highDurationScore = (float)this.highDurationTasks.Count / (float)this.incompleteTasks.Count * 100f;
+            this.missingLogicScore = (float)this.missingLogicTasks.Count / this.incompleteTasks.Count * 100f;
+            this.haveLagScore = (float)this.totalLags / this.totalLinks * 100f;
+            this.haveLeadScore = (float)this.totalLeads / this.totalLinks * 100f;
+            this.hardConstraintScore = (float)this.hardConstraintTasks.Count / this.incompleteTasks.Count * 100f;
+            this.highFloatScore = (float)this.highFloatTasks.Count / this.incompleteTasks.Count * 100f;
+            this.negativeFloatScore = (float)this.negativeFloatTasks.Count / this.incompleteTasks.Count * 100f;
+            this.highDurationScore = (float)this.highDurationTasks.Count / this.incompleteTasks.Count * 100f;
             this.invalidForecastDatesScore = this.invalidForecastDatesTasks.Count / (this.incompleteTasks.Count * 2.0f) * 100f;
             this.invalidActualDatesScore = this.invalidActualDatesTasks.Count / (this.totalTasks.Count * 2.0f) * 100f;
-            this.noAssignedResourcesScore = (float)this.noAssignedResourcesTasks.Count / (float)this.incompleteTasks.Count * 100f;
-            this.missedTasksScore = (float)this.missedTasks.Count / (float)this.baselinedAsCompleteTasks.Count * 100f;
-            this.traditionalBEIScore = (float)this.completeTasks.Count / (float)this.baselinedAsCompleteTasks.Count;
-            this.revisedBEIScore = this.completeTasks.Count / ((float)this.baselinedAsCompleteTasks.Count + (float)badbaselines);
+            this.noAssignedResourcesScore = (float)this.noAssignedResourcesTasks.Count / this.incompleteTasks.Count * 100f;
+            this.missedTasksScore = (float)this.missedTasks.Count / this.baselinedAsCompleteTasks.Count * 100f;
+            this.traditionalBEIScore = (float)this.completeTasks.Count / this.baselinedAsCompleteTasks.Count;
+            this.revisedBEIScore = this.completeTasks.Count / ((float)this.baselinedAsCompleteTasks.Count + badbaselines);
             #endregion
 
             #region Critical Path length index calculation 
@@ -855,11 +855,11 @@ namespace SPA.Tools.dcma
                     {
                         // i.e., it's not driven by the latest end date, then set the duration
                         // to enough for the whole jor to finish (including negative slack, if we have it).
-                        durationNeeded = ((latestfinish - this.projectInformation.StatusDate).Days * ((double)60 * (double)this.projectInformation.DayDuration));
+                        durationNeeded = ((latestfinish - this.projectInformation.StatusDate).Days * (60 * this.projectInformation.DayDuration));
                     }
                     else
                     {
-                        durationNeeded = ProjectUtils.ParseProjectDouble(dummyTask.TotalSlack) + ((double)60 * (double)this.projectInformation.DayDuration);
+                        durationNeeded = ProjectUtils.ParseProjectDouble(dummyTask.TotalSlack) + (60 * this.projectInformation.DayDuration);
                     }
 
                     dummyTask.Duration = (int)(durationNeeded);
@@ -1557,7 +1557,7 @@ namespace SPA.Tools.dcma
                 float result = 0.0f;
                 if (this.projectInformation.DayDuration != 0)
                 {
-                    result = (float)(this.cpliFloat / ((double)60 * (double)this.projectInformation.DayDuration));
+                    result = (float)(this.cpliFloat / (60 * this.projectInformation.DayDuration));
                 }
 
                 return result;
@@ -1585,7 +1585,7 @@ namespace SPA.Tools.dcma
                 float result = 0.0f;
                 if (this.projectInformation.DayDuration != 0)
                 {
-                    result = (float)(this.cpliLength / ((double)60 * (double)this.projectInformation.DayDuration));
+                    result = (float)(this.cpliLength / (60 * this.projectInformation.DayDuration));
                 }
                 return result;
             }
