@@ -421,7 +421,7 @@ namespace SPA.Tools
             //loop?
             if (cp_in.Contains('/' + uid + '/'))
             {
-                cp_in = cp_in + uid.ToString() + '/';
+                cp_in = cp_in + uid + '/';
                 string trimmedPath = trim(cp_in, uid);
                 thePaths.Add(trimmedPath);
 
@@ -430,7 +430,7 @@ namespace SPA.Tools
             }
 
 
-            cp_in = cp_in + uid.ToString() + '/';
+            cp_in = cp_in + uid + '/';
 
 
             List<String> list = successors[uid];
@@ -570,11 +570,11 @@ namespace SPA.Tools
             {
                 if (null != task && task.Subproject.Length <= 0)
                 {
-                    string findPath = '/' + task.UniqueID.ToString() + '/';
+                    string findPath = '/' + task.UniqueID + '/';
                     int index = path.IndexOf(findPath);
                     if (index >= 0)
                     {
-                        retDict.Add(task.UniqueID.ToString(), task);
+                        retDict.Add(task.UniqueID, task);
                     }
                 }
             }
@@ -627,7 +627,7 @@ namespace SPA.Tools
             {
                 if (null != task && task.Subproject.Length <= 0)
                 {
-                    string findPath = '/' + task.UniqueID.ToString() + '/';
+                    string findPath = '/' + task.UniqueID + '/';
                     int index = path.IndexOf(findPath);
                     if (index >= 0)
                     {

@@ -450,7 +450,7 @@ namespace SPA.Tools
 
                 foreach (IBelrovelTask task in tasks)
                 {
-                    double duration = cp.getDuration(task.UniqueID.ToString());  // duration in minutes
+                    double duration = cp.getDuration(task.UniqueID);  // duration in minutes
                     duration = duration / (DayDuration * 60);                    // to days
 
                     html.AppendLine("<tr>");

@@ -122,7 +122,7 @@ namespace SPA.Tools
             {
                 if ((Task != null) && (Task.Subproject.Length <= 0))
                 {
-                    Uid = Task.UniqueID.ToString();
+                    Uid = Task.UniqueID;
 
                     if (Task.Summary)
                     {
@@ -178,7 +178,7 @@ namespace SPA.Tools
             {
                 if ((Task != null) && (Task.Subproject.Length <= 0) && (!Task.ExternalTask))
                 {
-                    map.Add(Task.Project + '\\' + Task.ID, Task.UniqueID.ToString());
+                    map.Add(Task.Project + '\\' + Task.ID, Task.UniqueID);
                 }
             }
 
@@ -257,7 +257,7 @@ namespace SPA.Tools
 
                         // record the task and its successors, bump up the
                         // total node count for the schedule
-                        successors.Add(Task.UniqueID.ToString(), succList);
+                        successors.Add(Task.UniqueID, succList);
                         totalNodes++;
                     }
                 }

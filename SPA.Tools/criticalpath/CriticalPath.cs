@@ -138,7 +138,7 @@ namespace SPA.Tools.criticalpath
 
 		public int calculatePath(DateTime s, IBelrovelTask finishTask)
 		{
-			String finish = finishTask.UniqueID.ToString();
+			String finish = finishTask.UniqueID;
 			DateTime f = DateTime.MaxValue;
 
 			if (tasks == null)
@@ -344,7 +344,6 @@ namespace SPA.Tools.criticalpath
 				{
 					case "FS":
 						treelength = uidlen + getDuration(onesucuid) + linklag;
-						toolUtils.task(onesucuid);
 						if (cplen.ContainsKey(onesucuid) && treelength < cplen[onesucuid])
 						{
 							continue;
@@ -352,7 +351,6 @@ namespace SPA.Tools.criticalpath
 						break;
 					case "SS":
 						treelength = uidlen - getDuration(uid) + getDuration(onesucuid) + linklag;
-						toolUtils.task(onesucuid);
 						if (cplen.ContainsKey(onesucuid) && treelength < cplen[onesucuid])
 						{
 							continue;
@@ -362,7 +360,6 @@ namespace SPA.Tools.criticalpath
 						if (getDuration(onesucuid) > uidlen + linklag)
 						{
 							treelength = getDuration(onesucuid);
-							toolUtils.task(onesucuid);
 							if (cplen.ContainsKey(onesucuid) && treelength < cplen[onesucuid])
 							{
 								continue;
@@ -375,7 +372,6 @@ namespace SPA.Tools.criticalpath
 						else
 						{
 							treelength = uidlen + linklag;
-							toolUtils.task(onesucuid);
 							if (cplen.ContainsKey(onesucuid) && treelength < cplen[onesucuid])
 							{
 								continue;
@@ -384,7 +380,6 @@ namespace SPA.Tools.criticalpath
 						break;
 					case "SF":
 						treelength = uidlen + linklag;
-						toolUtils.task(onesucuid);
 						if (cplen.ContainsKey(onesucuid) && treelength < cplen[onesucuid])
 						{
 							continue;
@@ -562,7 +557,7 @@ namespace SPA.Tools.criticalpath
 			int slack = 0;
 			try
 			{
-				slack = toolUtils.slack(t.UniqueID.ToString());
+				slack = toolUtils.slack(t.UniqueID);
 			}
 			catch (Exception e)
 			{
@@ -589,7 +584,6 @@ namespace SPA.Tools.criticalpath
 
 			foreach (String uid in path)
 			{
-				toolUtils.task(uid);
 				l.Add(toolUtils.task(uid));
 				sbPathDebug.AppendLine(uid + "\t" + getDuration(uid) + "\t" + cplen[uid]);
 			}
