@@ -109,7 +109,7 @@ namespace SPA.Tools
         {
             ProjectSetItem projectItem = e.Argument as ProjectSetItem;
 
-            doit(projectItem);
+            checkDependencies(projectItem);
         }
 
 
@@ -171,7 +171,7 @@ namespace SPA.Tools
             buttonBeginCheck.Content = "Begin Check";
         }
 
-        private void doit(ProjectSetItem projectItem)
+        private void checkDependencies(ProjectSetItem projectItem)
         {
             UpdateProgress(1, "Extracting tasks, please wait.");
 
@@ -476,8 +476,8 @@ namespace SPA.Tools
         {
             StringBuilder sbTemp = new StringBuilder();
 
-            //build time/date into path
-            String timeDatePath = DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString();
+            //build time/date into report
+            String reportDate = DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString();
 
             sbTemp.AppendLine("<!DOCTYPE html PUBLIC \"-//W3C//DTD XHTML 1.0 Transitional//EN\" \"http://www.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd\">");
             sbTemp.AppendLine("<html xmlns=\"http://www.w3.org/1999/xhtml\">");
@@ -509,7 +509,7 @@ namespace SPA.Tools
             sbTemp.AppendLine(" <div id=\"header\"><h1>Circular Dependency Checker</h1></div>");
             sbTemp.AppendLine("<div id=\"mainContent\">");
             sbTemp.AppendLine("<h2>Results</h2>");
-            sbTemp.AppendLine("<p>Date: <strong>" + timeDatePath + "</strong><br />Project File: <strong>" + htmlEncode(this.projectInfo.ProjectName) + "</strong></p>");
+            sbTemp.AppendLine("<p>Date: <strong>" + reportDate + "</strong><br />Project File: <strong>" + htmlEncode(this.projectInfo.ProjectName) + "</strong></p>");
             sbTemp.AppendLine("<p>Chains Found: <strong>" + thePaths.Count + "</strong></p>");
 
             int i = 1;
@@ -584,14 +584,12 @@ namespace SPA.Tools
 
         private static string writeFile(string html, string appDataFolder, string appTitle)
         {
-            string folder = appDataFolder;
-
-            string logFilePath = folder + "\\dependencies.html";
+            string resultFilePath = appDataFolder + "\\dependencies.html";
 
             StreamWriter outFile;
             try
             {
-                outFile = new StreamWriter(logFilePath);
+                outFile = new StreamWriter(resultFilePath);
             }
             catch (Exception)
             {
@@ -614,7 +612,7 @@ namespace SPA.Tools
                 outFile.Close();
             }
 
-            return logFilePath;
+            return resultFilePath;
         }
 
         private void filter(String path)

@@ -116,7 +116,6 @@ namespace SPA.Tools
             if (selectedTask != null)
             {
                 haveActiveTask = true;
-                WrapPanel item2 = (WrapPanel)radioButtonListStep2.Items[2];
                 ListBoxItem listBoxItem2 = radioButtonListStep2.ItemContainerGenerator.ContainerFromIndex(2) as ListBoxItem;
                 listBoxItem2.IsEnabled = true;
                 labelStep2_3.IsEnabled = true;
@@ -196,9 +195,9 @@ namespace SPA.Tools
                 !dateTimePickerStep1.Value.HasValue ? DateTime.Now : dateTimePickerStep1.Value.Value;
             settings.LongestPathEndDate = 
                 !dateTimePickerStep2.Value.HasValue ? DateTime.Now : dateTimePickerStep2.Value.Value;
-            settings.LongestPathUseProjectStart = radioButtonListStep1.SelectedIndex == 0 ? true : false;
-            settings.LongestPathUseProjectEnd = radioButtonListStep2.SelectedIndex == 0 ? true : false;
-            settings.LongestPathUseSelectedTask = radioButtonListStep2.SelectedIndex == 2 ? true : false;
+            settings.LongestPathUseProjectStart = radioButtonListStep1.SelectedIndex == 0;
+            settings.LongestPathUseProjectEnd = radioButtonListStep2.SelectedIndex == 0;
+            settings.LongestPathUseSelectedTask = radioButtonListStep2.SelectedIndex == 2;
 
             animatedProgressBar1.Value = 5;
             textBoxProgress.AppendText(DateTime.Now + "\r\n");
@@ -219,7 +218,7 @@ namespace SPA.Tools
                 ProjectItem = selectedItem,
                 ApplicationFolder = settings.ApplicationFolder,
                 Settings = settings,
-                UseSettingsEndDate = radioButtonListStep2.SelectedIndex == 1 ? true : false
+                UseSettingsEndDate = radioButtonListStep2.SelectedIndex == 1
             });
         }
 
@@ -231,7 +230,7 @@ namespace SPA.Tools
                 int total = cp.TotalProcessCount;
                 double doWork = System.Math.Round(workAmount / total, 2);
 
-                int current = (int)e.ProgressPercentage;
+                int current = e.ProgressPercentage;
                 int LeftToDo = total - current;
 
                 double multiple = LeftToDo * doWork;
@@ -345,7 +344,7 @@ namespace SPA.Tools
             cp = new CriticalPath(projectSetItem, projectInfo, context.ApplicationFolder, backgroundWorkerCriticalPathCalculation);
 
             if (context.Settings.LongestPathUseProjectStart)
-                startDate = Convert.ToDateTime(projectInfo.StartDate);
+                startDate = projectInfo.StartDate;
             else
                 startDate = context.Settings.LongestPathStartDate;
 
@@ -489,8 +488,7 @@ namespace SPA.Tools
 
         private static string writeFile(string html, string dataFolder, string appTitle)
         {
-            string resultFolder = dataFolder;
-            string filename = resultFolder + "\\longestpath.html";
+            string filename = dataFolder + "\\longestpath.html";
 
             System.IO.StreamWriter writer;
             try

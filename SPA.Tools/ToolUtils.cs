@@ -409,8 +409,7 @@ namespace SPA.Tools
 
                 // lags are trailed by a qualifier for the
                 // unit "mins", "hr", "days", etc.
-                string test = unit;
-                switch (test)
+                switch (unit)
                 {
                     case "hr":
                     case "hrs":
