@@ -53,7 +53,6 @@ namespace Renderers
                         Directory.CreateDirectory(logFolder);
                     }
                     log = new SPAInternal.SPLog(logFolder, "Renderers.log", SPAInternal.LogType.File);
-                    log.LoggingEnabled = Globals.Log.LoggingEnabled;
                 }
 
                 return log;
