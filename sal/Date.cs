@@ -25,6 +25,7 @@ namespace sal
         String zMethodName = "CompareTo(aObject)";
         String zExceptionMessage = String.Format("{0} is not a date.", aObject);
         Exception zException = new Exception(new ExceptionFormat(zClassName, zMethodName, zExceptionMessage).Message);
+        throw zException;
         }
 
     Date lDate = (Date)aObject;

@@ -15,6 +15,7 @@ namespace Tests
             Assert.Equal("Must start on given date", code.Description);
             Assert.Equal("Labor", new CostCategoryCode("LAB").Description);
             Assert.Throws<Exception>(() => CostCategoryCodeModel.Model.Validate("MSON"));
+            Assert.Throws<Exception>(() => ((IComparable)CostCategoryCodeModel.Model.Validate("LAB")).CompareTo("LAB"));
         }
 
         [Fact]
@@ -37,6 +38,7 @@ namespace Tests
         {
             Assert.Equal(DateTime.MinValue, Date.Empty.Value);
             Assert.True(((IComparable)new Date(2024, 2, 1)).CompareTo(Date.Empty) > 0);
+            Assert.Throws<Exception>(() => ((IComparable)Date.Empty).CompareTo(null));
         }
 
         [Fact]

@@ -21,6 +21,7 @@ namespace sal.code
                 String zMethodName = "CompareTo(aObject)";
                 String zExceptionMessage = String.Format("{0} is not a code.", aObject);
                 Exception zException = new Exception(new ExceptionFormat(zClassName, zMethodName, zExceptionMessage).Message);
+                throw zException;
             }
 
             Code lCode = (Code)aObject;
