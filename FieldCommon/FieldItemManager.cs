@@ -24,6 +24,7 @@ namespace FieldCommon
             }
             catch (FileNotFoundException)
             {
+                fieldProperties = null;
             }
             finally
             {

@@ -26,6 +26,8 @@ namespace FieldCommon
             }
             catch (FileNotFoundException)
             {
+                fieldMapping = null;
+                fieldMapByName = null;
             }
             finally
             {
@@ -90,7 +92,7 @@ namespace FieldCommon
             fieldMapByName = new Dictionary<string,FieldMapOld>();
             foreach (FieldMapOld fMap in fieldMapping)
             {                
-                fieldMapByName.Add(fMap.SourceField.FieldName,fMap);
+                fieldMapByName[fMap.SourceField.FieldName] = fMap;
             }
 
         }

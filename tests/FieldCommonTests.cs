@@ -27,11 +27,19 @@ namespace Tests
         }
 
         [Fact]
-        public void LoadingAMissingFieldFileGivesNoFields()
+        public void LoadingAMissingFileGivesNoFieldsAndNoMaps()
         {
+            string file = Path.GetTempFileName();
             var manager = new FieldItemManager();
+            manager.SaveFieldItems(file, new List<FieldDefinition> { new FieldDefinition("Cost", FieldMapType.DoubleField, "f1") });
+            manager.LoadFieldItems(file);
             Assert.Null(manager.LoadFieldItems(Path.Combine(Path.GetTempPath(), "no-such-fields.xml")));
             Assert.Null(manager.GetFieldItemById("f1"));
+
+            var maps = new FieldMapManager();
+            maps.SaveFieldItems(file, new List<FieldMapOld> { Map("Cost", "Number1") });
+            Assert.NotNull(maps.GetMapByName(file, "Cost"));
+            Assert.Null(maps.GetMapByName(Path.Combine(Path.GetTempPath(), "no-such-maps.xml"), "Cost", true));
         }
 
         [Fact]
@@ -49,6 +57,9 @@ namespace Tests
             Assert.Null(reader.GetMapByName(file, "Owner"));
             Assert.Equal("Text1", reader.GetMapByName(file, "Owner", true).DestinationField.FieldName);
             Assert.Equal("Number2", reader.GetMapByName(file, "Cost").DestinationField.FieldName);
+
+            manager.SaveFieldItems(file, new List<FieldMapOld> { Map("Cost", "Number1"), Map("Cost", "Number3") });
+            Assert.Equal("Number3", reader.GetMapByName(file, "Cost", true).DestinationField.FieldName);
         }
 
         private static FieldMapOld Map(string source, string destination)
