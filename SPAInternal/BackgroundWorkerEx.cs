@@ -9,17 +9,21 @@ namespace SPAInternal
     public class BackgroundWorkerEx : BackgroundWorker
     {
         private Thread workThread;
+        private readonly object workThreadLock = new object();
 
         /// <summary>
         /// Ends the running work at once; the run then completes as cancelled.
         /// </summary>
         public void StopImmediately()
         {
-            Thread thread = workThread;
-            if (thread != null)
+            lock (workThreadLock)
             {
-                CancelAsync();
-                thread.Abort();
+                Thread thread = workThread;
+                if (thread != null)
+                {
+                    CancelAsync();
+                    thread.Abort();
+                }
             }
         }
 
@@ -32,6 +36,11 @@ namespace SPAInternal
             try
             {
                 base.OnDoWork(e);
+                lock (workThreadLock)
+                {
+                    // once the work is done the thread goes back to the pool: no abort may reach it
+                    workThread = null;
+                }
             }
             catch (ThreadAbortException)
             {
