@@ -140,12 +140,16 @@ namespace MSProjectProvider
         }
 
         /// <summary>
-        /// Gets the tasks a filter of the project shows; all tasks are shown again afterwards.
+        /// Gets the tasks a filter of the project shows; all tasks are shown again afterwards. Throws when Project cannot open the project.
         /// </summary>
         public List<IBelrovelTask> RunFilter(ProjectItemData projectItem, string filterName)
         {
             Application app = new PCUtil().LaunchProject();
-            Open(app, projectItem);
+            if (Open(app, projectItem) == null)
+            {
+                throw new InvalidOperationException(LastError);
+            }
+
             app.FilterApply(Name: filterName);
             app.SelectAll();
             List<IBelrovelTask> tasks = app.ActiveSelection.Tasks.Cast<Task>().Select(t => (IBelrovelTask)new MSProjectTask(t, app)).ToList();

@@ -93,13 +93,16 @@ namespace Tests
         }
 
         [Fact]
-        public void FilterListOfAFileProjectCannotOpenIsEmptyWithTheError()
+        public void AFileProjectCannotOpenHasNoFiltersAndRunsNoFilter()
         {
             string file = Path.Combine(Schedules.DataFolder(), "notes.mpp");
             File.WriteAllText(file, "not a schedule");
 
             Assert.Empty(Schedules.Provider.GetFilterList(new ProjectItemData { FileName = file }));
             Assert.Contains("notes.mpp", Schedules.Provider.LastError);
+
+            Assert.True(Schedules.Provider.SetActiveProject(Schedules.Copy("provider.xml").ToProjectSetItem().ProjectFiles[0].CreateProjectItemData()));
+            Assert.Throws<InvalidOperationException>(() => Schedules.Provider.RunFilter(new ProjectItemData { FileName = file }, "Completed Tasks"));
         }
 
         [Fact]
