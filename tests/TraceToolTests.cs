@@ -65,6 +65,36 @@ namespace Tests
         }
 
         [Fact]
+        public void PathLengthCountsOnlyTheWorkInsideTheChosenDates()
+        {
+            // B and C run past the end date: the path is 29 clock hours of work, 29 / 24 * 5 / 7 * 480 minutes
+            ProjectSetItem projectSet = Schedules.Copy("trace.xml").ToProjectSetItem();
+            ProjectInformation projectInfo = Schedules.Provider.GetProjectInformation(projectSet.ProjectFiles[0].CreateProjectItemData());
+            var cp = new CriticalPath(projectSet, projectInfo, Schedules.DataFolder(), null);
+            Assert.Equal(0, cp.calculatePath(new System.DateTime(2024, 3, 6, 12, 0, 0), new System.DateTime(2024, 3, 7, 17, 0, 0)));
+            Assert.Equal(414, cp.LongestPathLength);
+
+            // by the baseline C ends on 11 March: its last 9 clock hours (128 minutes) lead E's 480
+            projectSet = Schedules.Copy("trace.xml", "<Finish>2024-03-08T17:00:00</Finish><Duration>PT24H0M0S</Duration></Baseline>", "<Finish>2024-03-11T17:00:00</Finish><Duration>PT24H0M0S</Duration></Baseline>").ToProjectSetItem();
+            cp = new CriticalPath(projectSet, projectInfo, Schedules.DataFolder(), null);
+            cp.UseBaseline = true;
+            Assert.Equal(0, cp.calculatePath(new System.DateTime(2024, 3, 11, 8, 0, 0), projectInfo.FinishDate));
+            Assert.Equal(608, cp.LongestPathLength);
+            Assert.Equal(new[] { "3/5" }, cp.CriticalPaths.Select(p => string.Join("/", p)));
+        }
+
+        [Fact]
+        public void AScheduleThatCannotBeReadGivesItsErrorAndNoPath()
+        {
+            ProjectHistoryItem missing = Schedules.Copy("trace.xml");
+            File.Delete(missing.FileName);
+            var cp = new CriticalPath(missing.ToProjectSetItem(), new ProjectInformation(), Schedules.DataFolder(), null);
+
+            Assert.Equal(-1, cp.calculatePath(System.DateTime.MinValue, System.DateTime.MaxValue));
+            Assert.Contains("trace.xml", cp.CalcError);
+        }
+
+        [Fact]
         public void LinkTypesAndLagsSetThePathLength()
         {
             List<IBelrovelTask> tasks = Tasks(Schedules.Copy("links.xml"));

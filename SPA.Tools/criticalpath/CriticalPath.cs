@@ -89,6 +89,10 @@ namespace SPA.Tools.criticalpath
 			if (tasks == null)
 			{
 				LoadTasks();
+				if (tasks == null)
+				{
+					return -1;
+				}
 			}
 
 			if (useBaseline)
@@ -144,6 +148,10 @@ namespace SPA.Tools.criticalpath
 			if (tasks == null)
 			{
 				LoadTasks();
+				if (tasks == null)
+				{
+					return -1;
+				}
 			}
 
 			if (useBaseline)
@@ -390,7 +398,7 @@ namespace SPA.Tools.criticalpath
 
 				IBelrovelTask t = toolUtils.task(onesucuid);
 
-				if (ProjectUtils.ParseProjectDate(t.Finish) < userStart)
+				if (ProjectUtils.ParseProjectDate(useBaseline ? t.BaselineFinish : t.Finish) < userStart)
 				{
 					treelength = 0;
 				}
@@ -502,7 +510,7 @@ namespace SPA.Tools.criticalpath
 				}
 				if (start < userStart && finish > userFinish)
 				{
-					return userDuration;
+					return calculateDuration(userStart, userFinish);
 				}
 				if (start < userStart && finish <= userFinish)
 				{
@@ -692,7 +700,7 @@ namespace SPA.Tools.criticalpath
 				{
 					DateTime c = t.BaselineStart;
 					DateTime d = t.BaselineFinish;
-					double dur = t.Duration;
+					double dur = t.BaselineDuration;
 				}
 				catch (Exception)
 				{
