@@ -264,7 +264,7 @@ namespace SPA.Tools
                 //Check to see if any uids have _zero_ preds
                 foreach (String uid in successors.Keys)
                 {
-                    if (!predecessors.ContainsKey(uid))
+                    if (!predecessors.ContainsKey(uid) || predecessors[uid].Count == 0)
                     {
                         again = true;
                         victims.Add(uid);

@@ -349,7 +349,7 @@ namespace SPA.Tools
         // -------------------------------------------------- 
         private static int getLinkLag(string tag)
         {
-            int delay = 0;
+            double delay = 0;
             int mult = 0;
 
             try
@@ -444,7 +444,7 @@ namespace SPA.Tools
 
                 try
                 {
-                    delay = int.Parse(digits);
+                    delay = double.Parse(digits);
                 }
                 catch (Exception) { }
 
@@ -455,7 +455,7 @@ namespace SPA.Tools
                 throw e;
             }
 
-            return delay * mult;
+            return (int)(delay * mult);
         }
 
         // -------------------------------------------------- 

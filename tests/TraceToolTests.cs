@@ -111,6 +111,11 @@ namespace Tests
             Assert.Equal("FS", toolUtils.linkType("4", "5"));
             Assert.Equal(0, toolUtils.linkLag("4", "5"));
 
+            toolUtils = new ToolUtils(Tasks(Schedules.Copy("links.xml", "<LinkLag>4800</LinkLag>", "<LinkLag>7200</LinkLag>")), true, Schedules.DataFolder());
+            toolUtils.buildData();
+            toolUtils.buildSuccessors();
+            Assert.Equal(720, toolUtils.linkLag("1", "2"));
+
             // P 960, Q (SS) 960 - 960 + 1440 + 480, R (FF) 1920 - 240, S (SF) 1680 + 120, T (FS) 1800 + 480
             CriticalPath cp = Trace(Schedules.Copy("links.xml"), false, false);
             Assert.Equal(2280, cp.LongestPathLength);
