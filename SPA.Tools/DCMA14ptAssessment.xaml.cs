@@ -601,7 +601,7 @@ namespace SPA.Tools
                 sb.AppendLine(@"<td align=""right"" valign=""middle"">");
 
                 score = dcmaTool.FSScore;
-                isScoreApplicable = score <= 90;
+                isScoreApplicable = score < 90;
                 btnClass = isScoreApplicable ? "noncompliant" : "compliant";
                 sb.Append(string.Format("<span class=\"{0}\">", btnClass));
                 sb.Append(score.ToString("f2") + "</span></td>");
