@@ -455,7 +455,7 @@ namespace SPA.Tools
                 throw e;
             }
 
-            return (int)(delay * mult);
+            return (int)Math.Round(delay * mult);
         }
 
         // -------------------------------------------------- 
