@@ -27,7 +27,6 @@ namespace SPA.Tools.criticalpath
 
 		private DateTime userStart;
 		private DateTime userFinish;
-		private int userDuration;
 
 		private String status;
 		private int processCount = 0;
@@ -261,15 +260,6 @@ namespace SPA.Tools.criticalpath
 			longestPathLength = 0;
 			userStart = s;
 			userFinish = f;
-
-			if (useBaseline)
-			{
-				userDuration = (int)projectInfo.BaselineDuration;
-			}
-			else
-			{
-				userDuration = (int)projectInfo.Duration;
-			}
 
 			cplen = new Dictionary<String, int>();
 			cpref = new Dictionary<String, List<String>>();
