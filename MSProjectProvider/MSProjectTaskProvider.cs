@@ -140,7 +140,7 @@ namespace MSProjectProvider
         }
 
         /// <summary>
-        /// Gets the tasks a filter of the project shows; all tasks are shown again afterwards. Throws when Project cannot open the project.
+        /// Gets the tasks a filter of the project shows; all tasks are shown again afterwards. Throws, with the error, when Project cannot open the schedule.
         /// </summary>
         public List<IBelrovelTask> RunFilter(ProjectItemData projectItem, string filterName)
         {
